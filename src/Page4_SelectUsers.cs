@@ -463,15 +463,16 @@ namespace BulkUserDelete
         private void UpdateGridDisplay()
         {
             // The column names here must match those produced by both the SQL queries and
-            // InitalizeDTCxnRecords. Lookups ignore case, so "objectid" finds "ObjectID".
+            // InitalizeDTCxnRecords. Lookups match case under Mono, and the server returns
+            // lower-case column names, so every name here is lower case.
             ConnectionRecordsDataGrid.Columns["selected"].HeaderText = " ";
-            ConnectionRecordsDataGrid.Columns["Alias"].HeaderText = "Alias";
-            ConnectionRecordsDataGrid.Columns["FirstName"].HeaderText = "First Name";
-            ConnectionRecordsDataGrid.Columns["LastName"].HeaderText = "Last Name";
-            ConnectionRecordsDataGrid.Columns["DTMFAccessID"].HeaderText = "Extension";
-            ConnectionRecordsDataGrid.Columns["DisplayName"].HeaderText = "Display Name";
+            ConnectionRecordsDataGrid.Columns["alias"].HeaderText = "Alias";
+            ConnectionRecordsDataGrid.Columns["firstname"].HeaderText = "First Name";
+            ConnectionRecordsDataGrid.Columns["lastname"].HeaderText = "Last Name";
+            ConnectionRecordsDataGrid.Columns["dtmfaccessid"].HeaderText = "Extension";
+            ConnectionRecordsDataGrid.Columns["displayname"].HeaderText = "Display Name";
             ConnectionRecordsDataGrid.Columns["objectid"].Visible = false;
-            ConnectionRecordsDataGrid.Columns["CallHandlerObjectId"].Visible = false;
+            ConnectionRecordsDataGrid.Columns["callhandlerobjectid"].Visible = false;
             // With no rows, the header text is still set, but the select-all box is hidden and the
             // freezing and positioning steps are skipped.
             if (ConnectionRecordsDataGrid.Rows.Count < 1)
@@ -574,13 +575,13 @@ namespace BulkUserDelete
             // The third argument is a DataColumn expression, so this column is computed rather
             // than stored. That matters to code that assigns row["selected"].
             _dataTableCxnRecords.Columns.Add("selected", typeof(bool), " ");
-            _dataTableCxnRecords.Columns.Add("Alias", typeof(string));
-            _dataTableCxnRecords.Columns.Add("FirstName", typeof(string));
-            _dataTableCxnRecords.Columns.Add("LastName", typeof(string));
-            _dataTableCxnRecords.Columns.Add("Dtmfaccessid", typeof(string));
-            _dataTableCxnRecords.Columns.Add("Displayname", typeof(string));
+            _dataTableCxnRecords.Columns.Add("alias", typeof(string));
+            _dataTableCxnRecords.Columns.Add("firstname", typeof(string));
+            _dataTableCxnRecords.Columns.Add("lastname", typeof(string));
+            _dataTableCxnRecords.Columns.Add("dtmfaccessid", typeof(string));
+            _dataTableCxnRecords.Columns.Add("displayname", typeof(string));
             _dataTableCxnRecords.Columns.Add("objectid", typeof(string));
-            _dataTableCxnRecords.Columns.Add("CallHandlerObjectId", typeof(string));
+            _dataTableCxnRecords.Columns.Add("callhandlerobjectid", typeof(string));
 
         }
 
