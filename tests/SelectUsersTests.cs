@@ -91,5 +91,100 @@ namespace BulkUserDelete.Tests
             Assert.Equal("Users in grid: 5", _page.lblRowsInGrid.Text);
             Assert.True(_page.buttonNext.Enabled);
         }
+
+        private void Choose(string pSelectionType)
+        {
+            _page.comboSubscriberSelectionType.SelectedItem = pSelectionType;
+        }
+
+        private static Action<Form> Pick(string pDisplayName)
+        {
+            return form =>
+            {
+                var picker = (FrmSelectObjectFromConnection)form;
+                picker.listObjects.SelectedIndex = picker.listObjects.FindStringExact(pDisplayName);
+                picker.buttonOK.PerformClick();
+            };
+        }
+
+        [Theory]
+        [InlineData("All Users", false, false, false, false)]
+        [InlineData("Users in this class of service", true, true, false, false)]
+        [InlineData("Users in this public distribution list", true, true, false, false)]
+        [InlineData("Users in this CSV file", true, true, false, false)]
+        [InlineData("Users in this extension range", false, false, true, false)]
+        [InlineData("Users with this string in their display name", true, false, false, true)]
+        public void SwitchingTheSelectionTypeShowsItsInputs(string pSelectionType, bool pText, bool pSelect, bool pRange, bool pTyped)
+        {
+            Choose(pSelectionType == "All Users" ? "Users with this string in their display name" : "All Users");
+            _page.textGeneric.Text = "left over";
+            Choose(pSelectionType);
+            Assert.Equal(pText, _page.textGeneric.Visible);
+            Assert.Equal(pSelect, _page.buttonSelect.Visible);
+            Assert.Equal(pRange, _page.textExtLow.Visible && _page.textExtHigh.Visible && _page.labelExtRangeTo.Visible);
+            Assert.Equal(pTyped, !_page.textGeneric.ReadOnly);
+            Assert.Equal("", _page.textGeneric.Text);
+        }
+
+        [Fact]
+        public void ClassOfServiceFromThePickerSelectsItsUsers()
+        {
+            Choose("Users in this class of service");
+            Assert.Equal(new[] { "You must first select a class of service" }, Answering(_page.buttonAddUsersToGrid.PerformClick));
+            Answering(_page.buttonSelect.PerformClick, Pick("Executives"));
+            Assert.Equal("Executives", _page.textGeneric.Text);
+            Assert.Equal("cos-exec", _page.textObjectID.Text);
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "cclark", "eevans" }, GridAliases());
+        }
+
+        [Fact]
+        public void DistributionListFromThePickerSelectsItsMembers()
+        {
+            Choose("Users in this public distribution list");
+            Answering(_page.buttonSelect.PerformClick, form => ((FrmSelectObjectFromConnection)form).buttonCancel.PerformClick());
+            Assert.Equal("", _page.textObjectID.Text);
+            Assert.Equal(new[] { "You must first select a public distribution list" }, Answering(_page.buttonAddUsersToGrid.PerformClick));
+            Answering(_page.buttonSelect.PerformClick, Pick("Sales Team"));
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "aadams", "ddavis" }, GridAliases());
+        }
+
+        [Fact]
+        public void ExtensionRangeSelectsTheUsersWithinIt()
+        {
+            Choose("Users in this extension range");
+            _page.textExtLow.Text = "1002";
+            _page.textExtHigh.Text = "2001";
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "bbrown", "cclark", "ddavis" }, GridAliases());
+            _page.textExtLow.Text = "2002";
+            _page.textExtHigh.Text = "2002";
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "eevans" }, GridAliases());
+        }
+
+        [Theory]
+        [InlineData("", "10", "You must enter a number for the low extension value")]
+        [InlineData("10", "", "You must enter a number for the high extension value")]
+        [InlineData("-5", "10", "Only numbers are allowed for the low extension range value")]
+        [InlineData("10", "1.5", "Only numbers are allowed for the high extension range value")]
+        [InlineData("20", "10", "The low extension value must be lower than the high extension value")]
+        public void ExtensionRangeRejectsABadRange(string pLow, string pHigh, string pMessage)
+        {
+            Choose("Users in this extension range");
+            _page.textExtLow.Text = pLow;
+            _page.textExtHigh.Text = pHigh;
+            Assert.Equal(new[] { pMessage }, Answering(_page.buttonAddUsersToGrid.PerformClick));
+        }
+
+        [Fact]
+        public void DisplayNameSelectsTheUsersHoldingTheTextInAnyCase()
+        {
+            Choose("Users with this string in their display name");
+            _page.textGeneric.Text = "ADAMS";
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "aadams" }, GridAliases());
+        }
     }
 }
