@@ -156,11 +156,9 @@ namespace BulkUserDelete
                     }
                     break;
                 case "users in this csv file":
-                    // The file name is checked even when the dialog is cancelled. The designer
-                    // seeds it with a default name, so textGeneric can receive a path to a file
-                    // that does not exist. buttonAddUsersToGrid_Click rejects that path.
-                    openCSVFile.ShowDialog();
-                    if (openCSVFile.FileName.Length > 0)
+                    // The box takes the file name only when a file is chosen, so cancelling leaves
+                    // it as it was.
+                    if (openCSVFile.ShowDialog() == DialogResult.OK)
                     {
                         textGeneric.Text = openCSVFile.FileName;
                     }
@@ -638,13 +636,6 @@ namespace BulkUserDelete
                     return;
                 }
 
-                // The grid is unbound and the table and the duplicate list are reset before any
-                // rows are read. A CSV load therefore replaces the earlier results instead of
-                // adding to them.
-                ConnectionRecordsDataGrid.DataSource = null;
-                checkSelectAll.Visible = false;
-                InitalizeDTCxnRecords();
-                _objectIdList.Clear();
                 string[] oFieldValues;
 
 
@@ -681,6 +672,14 @@ namespace BulkUserDelete
                     Logger.Log("Invalid CSV format.  No ALIAS or EXTENSION column found in the first row of the selected CSV file.  Check the help file for details", true, true, false, false, true);
                     return;
                 }
+
+                // The grid is unbound and the table and the duplicate list are reset before any
+                // rows are read. A CSV load therefore replaces the earlier results instead of
+                // adding to them.
+                ConnectionRecordsDataGrid.DataSource = null;
+                checkSelectAll.Visible = false;
+                InitalizeDTCxnRecords();
+                _objectIdList.Clear();
 
                 //extract the highest expected column count so that if a line in the file does not match 
                 //it can simply be ignored and logged as an invalid line
@@ -922,7 +921,6 @@ namespace BulkUserDelete
                 oRow["lastname"] = pLastName;
                 oRow["displayname"] = pDisplayName;
                 oRow["objectid"] = pObjectId;
-                oRow["locationobjectid"] = pLocationObjectId;
                 oRow["callhandlerobjectid"] = pCallHandlerObjectId;
 
             }
@@ -948,9 +946,12 @@ namespace BulkUserDelete
             {
                 lblRowsInGrid.Text = "Users in grid: " + ConnectionRecordsDataGrid.Rows.Count.ToString().Trim();
                 // Checking the box raises CheckedChanged, which marks every row and rebinds the
-                // grid. Every user loaded from a CSV file therefore starts out selected, but only
-                // if the box was not already checked.
+                // grid; a box that is already checked raises nothing, so the rows are marked here.
+                // Every user loaded from a CSV file therefore starts out selected.
+                if (checkSelectAll.Checked)
+                    SetCheckBoxForAllUsers(true);
                 checkSelectAll.Checked = true;
+                buttonNext.Enabled = true;
             }
             else
                 lblRowsInGrid.Text = "Users in grid: 0";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -185,6 +186,58 @@ namespace BulkUserDelete.Tests
             _page.textGeneric.Text = "ADAMS";
             _page.buttonAddUsersToGrid.PerformClick();
             Assert.Equal(new[] { "aadams" }, GridAliases());
+        }
+
+        private string WriteCsv(string pName, string pText)
+        {
+            string strFolder = Path.Combine(Path.GetTempPath(), "BulkUserDeleteTests");
+            Directory.CreateDirectory(strFolder);
+            string strPath = Path.Combine(strFolder, pName);
+            File.WriteAllText(strPath, pText);
+            return strPath;
+        }
+
+        private List<string> ImportCsv(string pPath)
+        {
+            Choose("Users in this CSV file");
+            _page.textGeneric.Text = pPath;
+            return Answering(_page.buttonAddUsersToGrid.PerformClick);
+        }
+
+        [Fact]
+        public void CsvImportAddsAndTicksTheUsersFoundAndLogsTheRest()
+        {
+            string strCsv = WriteCsv("users.csv", "ALIAS,EXTENSION\nBBrown,\n,2002\nnobody,\nonlyone\n");
+            string strSummary = ImportCsv(strCsv).Single();
+
+            Assert.Equal(new[] { "bbrown", "eevans" }, GridAliases());
+            DataGridViewRow[] rows = _page.ConnectionRecordsDataGrid.Rows.Cast<DataGridViewRow>().ToArray();
+            Assert.All(rows, r => Assert.Equal(true, r.Cells["selected"].Value));
+            Assert.Equal("ch-bbrown", rows[0].Cells["callhandlerobjectid"].Value);
+            Assert.True(_page.buttonNext.Enabled);
+            Assert.Contains("2 good rows", strSummary);
+            Assert.Contains("and 2 rows", strSummary);
+            string strLog = strSummary.Substring(strSummary.IndexOf(Path.GetDirectoryName(strCsv), StringComparison.Ordinal));
+            Assert.Equal(new[] { "ALIAS, EXTENSION, ERROR_REASON", "nobody,,No match found for user by alias or extension", "onlyone,Invalid column count" },
+                File.ReadAllLines(strLog));
+
+            ImportCsv(WriteCsv("second.csv", "alias\ncclark\n"));
+            Assert.Equal(new[] { "cclark" }, GridAliases());
+            Assert.Equal(true, _page.ConnectionRecordsDataGrid.Rows[0].Cells["selected"].Value);
+        }
+
+        [Fact]
+        public void CsvImportRefusesABadFileAndKeepsTheGrid()
+        {
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "Invalid CSV format.  No ALIAS or EXTENSION column found in the first row of the selected CSV file.  Check the help file for details" },
+                ImportCsv(WriteCsv("bad.csv", "NAME,PHONE\nx,1\n")));
+            Assert.Equal(5, GridAliases().Length);
+            Assert.Equal(new[] { "You must first select a valid CSV file to import from" }, ImportCsv(WriteCsv("gone.csv", "") + ".missing"));
+
+            _page.textGeneric.Text = "chosen.csv";
+            Answering(_page.buttonSelect.PerformClick, form => form.Close());
+            Assert.Equal("chosen.csv", _page.textGeneric.Text);
         }
     }
 }
