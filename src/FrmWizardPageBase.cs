@@ -22,17 +22,15 @@ namespace BulkUserDelete
         }
 
         /// <summary>
-        /// Makes a page's shared instance. Closing it clears the shared reference through pClear
-        /// and ends the wizard.
+        /// Makes a page's shared instance. Closing it ends the wizard, and once it is disposed
+        /// pClear clears the shared reference (Mono's Application.Exit disposes the open forms
+        /// without raising FormClosed).
         /// </summary>
         protected static T CreateDefault<T>(Action pClear) where T : FrmWizardPageBase, new()
         {
             var page = new T();
-            page.FormClosed += (sender, e) =>
-            {
-                pClear();
-                GlobalItems.FinalExit(false);
-            };
+            page.Disposed += (sender, e) => pClear();
+            page.FormClosed += (sender, e) => GlobalItems.FinalExit(false);
             return page;
         }
 

@@ -15,7 +15,7 @@ namespace BulkUserDelete
         {
             labelTitle.Text = "Select Reset Options";
             buttonPrevious.Enabled = false;
-            formNext = Page4_SelectUsers.Default;
+            Load += (sender, e) => formNext = Page4_SelectUsers.Default;
         }
     }
 }

@@ -110,6 +110,7 @@ namespace BulkUserDelete
             if (ConnectionRecordsDataGrid.DataSource == null)
             {
                 MessageBox.Show("Please add users to grid first by clicking 'Add' button.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return false;
             }
             else if (IsAtLeastOneItemSelectedForRestore())
             {

@@ -29,7 +29,7 @@ namespace BulkUserDelete
             Controls.Add(buttonGO);
             labelTitle.Text = "Reset Users";
             buttonNext.Enabled = false;
-            formPrev = Page4_SelectUsers.Default;
+            Load += (sender, e) => formPrev = Page4_SelectUsers.Default;
         }
     }
 }

@@ -239,5 +239,74 @@ namespace BulkUserDelete.Tests
             Answering(_page.buttonSelect.PerformClick, form => form.Close());
             Assert.Equal("chosen.csv", _page.textGeneric.Text);
         }
+
+        private bool[] GridTicks()
+        {
+            return _page.ConnectionRecordsDataGrid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["selected"].Value.Equals(true)).ToArray();
+        }
+
+        [Fact]
+        public void SelectAllTicksEveryRowAndUntickingClearsThem()
+        {
+            _page.buttonAddUsersToGrid.PerformClick();
+            _page.checkSelectAll.Checked = true;
+            Assert.Equal(new[] { true, true, true, true, true }, GridTicks());
+            _page.checkSelectAll.Checked = false;
+            Assert.Equal(new[] { false, false, false, false, false }, GridTicks());
+            Assert.Equal(new[] { "aadams", "bbrown", "cclark", "ddavis", "eevans" }, GridAliases());
+            Assert.False(_page.ConnectionRecordsDataGrid.Columns["objectid"].Visible);
+        }
+
+        [Fact]
+        public void ClickingTheTickCellOrDoubleClickingTheRowFlipsIt()
+        {
+            _page.buttonAddUsersToGrid.PerformClick();
+            MethodInfo click = typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo doubleClick = typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            click.Invoke(_page.ConnectionRecordsDataGrid, new object[] { new DataGridViewCellEventArgs(0, 1) });
+            Assert.Equal(new[] { false, true, false, false, false }, GridTicks());
+            click.Invoke(_page.ConnectionRecordsDataGrid, new object[] { new DataGridViewCellEventArgs(2, 2) });
+            doubleClick.Invoke(_page.ConnectionRecordsDataGrid, new object[] { new DataGridViewCellEventArgs(2, 1) });
+            Assert.Equal(new[] { false, false, false, false, false }, GridTicks());
+        }
+
+        [Fact]
+        public void NextMovesOnOnlyWithAUserTicked()
+        {
+            _page.buttonAddUsersToGrid.PerformClick();
+            Choose("Users with this string in their display name");
+            _page.textGeneric.Text = "nobody has this";
+            Answering(_page.buttonAddUsersToGrid.PerformClick);
+            Assert.Equal(new[] { "Please add users to grid first by clicking 'Add' button." }, Answering(_page.buttonNext.PerformClick));
+            Choose("All Users");
+            _page.buttonAddUsersToGrid.PerformClick();
+            Assert.Equal(new[] { "You must select at least one user to reset." }, Answering(_page.buttonNext.PerformClick));
+            Assert.True(_page.Visible);
+            Assert.False(Page5_Execute.Default.buttonGO.Enabled);
+
+            _page.ConnectionRecordsDataGrid.Rows[0].Cells["selected"].Value = true;
+            _page.buttonNext.PerformClick();
+            Assert.False(_page.Visible);
+            Assert.True(Page5_Execute.Default.Visible);
+            Assert.True(Page5_Execute.Default.buttonGO.Enabled);
+        }
+
+        [Fact]
+        public void PreviousShowsTheResetOptionsPage()
+        {
+            _page.buttonPrevious.PerformClick();
+            Assert.False(_page.Visible);
+            Assert.True(Page2b_SelectResetOptions.Default.Visible);
+        }
+
+        [Fact]
+        public void ClosingThePageEndsTheProgram()
+        {
+            _page.buttonPrevious.PerformClick();
+            Page2b_SelectResetOptions resetOptions = Page2b_SelectResetOptions.Default;
+            _page.Close();
+            Assert.True(resetOptions.IsDisposed);
+            Assert.NotSame(_page, Page4_SelectUsers.Default);
+        }
     }
 }
