@@ -114,10 +114,10 @@ namespace Calranex.Unity.Connection
             using (var oCommand = new OdbcCommand("SELECT ObjectId FROM vw_subscriber WHERE (? <> '' AND fn_tolower(Alias) = fn_tolower(?)) " +
                 "OR (? <> '' AND DTMFAccessID = ?)", oConnection))
             {
-                oCommand.Parameters.AddWithValue("alias", pAlias ?? string.Empty);
-                oCommand.Parameters.AddWithValue("alias2", pAlias ?? string.Empty);
-                oCommand.Parameters.AddWithValue("extension", pExtension ?? string.Empty);
-                oCommand.Parameters.AddWithValue("extension2", pExtension ?? string.Empty);
+                oCommand.Parameters.AddWithValue("alias", pAlias);
+                oCommand.Parameters.AddWithValue("alias2", pAlias);
+                oCommand.Parameters.AddWithValue("extension", pExtension);
+                oCommand.Parameters.AddWithValue("extension2", pExtension);
                 new OdbcDataAdapter(oCommand).Fill(oTable);
             }
             pMatchCount = oTable.Rows.Count;
