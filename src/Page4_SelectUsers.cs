@@ -555,10 +555,13 @@ namespace BulkUserDelete
         /// <summary>
         /// The table is cleared on every call, but the schema is built only once. The "selected"
         /// column acts as the marker that the schema already exists, so the columns are never added
-        /// twice.
+        /// twice. A table left by a database fetch has a "selected" column but not this schema's
+        /// location column, so it is replaced first.
         /// </summary>
         private void InitalizeDTCxnRecords()
         {
+            if (!_dataTableCxnRecords.Columns.Contains("locationobjectid"))
+                _dataTableCxnRecords = new DataTable();
             _dataTableCxnRecords.Clear();
 
             //if we already ahve the "selected" column, don't add it again.
@@ -581,6 +584,7 @@ namespace BulkUserDelete
             _dataTableCxnRecords.Columns.Add("displayname", typeof(string));
             _dataTableCxnRecords.Columns.Add("objectid", typeof(string));
             _dataTableCxnRecords.Columns.Add("callhandlerobjectid", typeof(string));
+            _dataTableCxnRecords.Columns.Add("locationobjectid", typeof(string)).ColumnMapping = MappingType.Hidden;
 
         }
 
@@ -606,11 +610,11 @@ namespace BulkUserDelete
             TextFieldParser oFileReader;
             try
             {
-                // Only ArgumentNullException is caught here. Any other exception from opening the
-                // file reaches the caller.
+                // A file that cannot be opened (locked or unreadable) is logged here rather than
+                // thrown up to the Add click.
                 oFileReader = new TextFieldParser(pCsvPath);
             }
-            catch (ArgumentNullException ex)
+            catch (Exception ex)
             {
                 if (Debugger.IsAttached)
                 {
@@ -769,7 +773,7 @@ namespace BulkUserDelete
                         catch (MalformedLineException)
                         {
                             intCounterTotalFail++;
-                            oParseFailureLogger.LogAsCsv(oFieldValues, "Invalid line format");
+                            oParseFailureLogger.LogAsCsv(new[] { oFileReader.ErrorLine }, "Invalid line format");
                         }
                     }
 
@@ -922,6 +926,7 @@ namespace BulkUserDelete
                 oRow["lastname"] = pLastName;
                 oRow["displayname"] = pDisplayName;
                 oRow["objectid"] = pObjectId;
+                oRow["locationobjectid"] = pLocationObjectId;
                 oRow["callhandlerobjectid"] = pCallHandlerObjectId;
 
             }

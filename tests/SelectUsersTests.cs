@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -207,6 +208,7 @@ namespace BulkUserDelete.Tests
         [Fact]
         public void CsvImportAddsAndTicksTheUsersFoundAndLogsTheRest()
         {
+            _page.buttonAddUsersToGrid.PerformClick();
             string strCsv = WriteCsv("users.csv", "ALIAS,EXTENSION\nBBrown,\n,2002\nnobody,\nonlyone\n");
             string strSummary = ImportCsv(strCsv).Single();
 
@@ -214,6 +216,8 @@ namespace BulkUserDelete.Tests
             DataGridViewRow[] rows = _page.ConnectionRecordsDataGrid.Rows.Cast<DataGridViewRow>().ToArray();
             Assert.All(rows, r => Assert.Equal(true, r.Cells["selected"].Value));
             Assert.Equal("ch-bbrown", rows[0].Cells["callhandlerobjectid"].Value);
+            Assert.Equal("loc-1", ((DataRowView)rows[0].DataBoundItem)["locationobjectid"]);
+            Assert.False(_page.ConnectionRecordsDataGrid.Columns.Contains("locationobjectid"));
             Assert.True(_page.buttonNext.Enabled);
             Assert.Contains("2 good rows", strSummary);
             Assert.Contains("and 2 rows", strSummary);
