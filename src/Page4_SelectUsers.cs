@@ -135,13 +135,13 @@ namespace BulkUserDelete
             string strFilterType = comboSubscriberSelectionType.Text.ToLower();
             switch (strFilterType) {
                 case "users in this class of service":
-                    using (FrmSelectObjectFromConnection FspCos = new FrmSelectObjectFromConnection(SearchObjectType.Cos))
+                    using (FrmSelectObjectFromConnection frmCos = new FrmSelectObjectFromConnection(SearchObjectType.Cos))
                     {
 
-                        if (FspCos.ShowDialog() != DialogResult.Cancel)
+                        if (frmCos.ShowDialog() != DialogResult.Cancel)
                         {
-                            textObjectID.Text = FspCos.TargetObjectId;
-                            textGeneric.Text = FspCos.TargetDisplayName;
+                            textObjectID.Text = frmCos.TargetObjectId;
+                            textGeneric.Text = frmCos.TargetDisplayName;
                         }
                     }
                     break;
@@ -165,13 +165,13 @@ namespace BulkUserDelete
                     }
                     break;
                 case "users associated with this phone system":
-                    using (FrmSelectObjectFromConnection FspCms = new FrmSelectObjectFromConnection(SearchObjectType.Switch))
+                    using (FrmSelectObjectFromConnection frmSwitch = new FrmSelectObjectFromConnection(SearchObjectType.Switch))
                     {
 
-                        if (FspCms.ShowDialog() != DialogResult.Cancel)
+                        if (frmSwitch.ShowDialog() != DialogResult.Cancel)
                         {
-                            textObjectID.Text = FspCms.TargetObjectId;
-                            textGeneric.Text = FspCms.TargetDisplayName;
+                            textObjectID.Text = frmSwitch.TargetObjectId;
+                            textGeneric.Text = frmSwitch.TargetDisplayName;
                         }
                     }
                     break;
