@@ -132,8 +132,7 @@ namespace BulkUserDelete
         {
             // The case labels are lowercase, and the combo text is lowercased to match them. Any
             // change to the combo items must keep these strings in step.
-            string strFilterType = comboSubscriberSelectionType.Text.ToLower();
-            switch (strFilterType) {
+            switch (comboSubscriberSelectionType.Text.ToLower()) {
                 case "users in this class of service":
                     using (FrmSelectObjectFromConnection frmCos = new FrmSelectObjectFromConnection(SearchObjectType.Cos))
                     {
@@ -264,8 +263,7 @@ namespace BulkUserDelete
             // so that the column name is not ambiguous in the join.
             string strPartitionObjId = " PartitionObjectId='" + Page1_MainForm.Default.StrPartitionObjectId + "'";
             DbFetchResult oDbResult;
-            string strSelectType = comboSubscriberSelectionType.Text.ToLower();
-            switch (strSelectType)
+            switch (comboSubscriberSelectionType.Text.ToLower())
             {
                 case "all users":
                     strSQLQuery =
@@ -342,7 +340,7 @@ namespace BulkUserDelete
                             MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    if (!File.Exists(textGeneric.Text.ToString().Trim()))
+                    if (!File.Exists(textGeneric.Text.Trim()))
                     {
                         MessageBox.Show("You must first select a valid CSV file to import from", "Information",
                             MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -950,7 +948,7 @@ namespace BulkUserDelete
             UpdateGridDisplay();
             if (ConnectionRecordsDataGrid.Rows.Count > 0)
             {
-                lblRowsInGrid.Text = "Users in grid: " + ConnectionRecordsDataGrid.Rows.Count.ToString().Trim();
+                lblRowsInGrid.Text = "Users in grid: " + ConnectionRecordsDataGrid.Rows.Count;
                 // Checking the box raises CheckedChanged, which marks every row and rebinds the
                 // grid; a box that is already checked raises nothing, so the rows are marked here.
                 // Every user loaded from a CSV file therefore starts out selected.
