@@ -572,9 +572,7 @@ namespace BulkUserDelete
             // case in its column names.
             _dataTableCxnRecords.CaseSensitive = false;
 
-            // The third argument is a DataColumn expression, so this column is computed rather
-            // than stored. That matters to code that assigns row["selected"].
-            _dataTableCxnRecords.Columns.Add("selected", typeof(bool), " ");
+            _dataTableCxnRecords.Columns.Add("selected", typeof(bool));
             _dataTableCxnRecords.Columns.Add("alias", typeof(string));
             _dataTableCxnRecords.Columns.Add("firstname", typeof(string));
             _dataTableCxnRecords.Columns.Add("lastname", typeof(string));
